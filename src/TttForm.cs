@@ -193,8 +193,8 @@ namespace TwentyTwentyTwenty
             }
             mObj1.Show();
             mCountPopup = mCountPopup + 1;
-            // The timer stops after each popup, so nothing further fires until a resume or session
-            // switch starts it again.
+            // The timer stops while the popup is up; closing the popup starts it again, so the next
+            // reminder comes 20 minutes later.
             mTimer.Stop();
         }
 

@@ -1,0 +1,167 @@
+using Microsoft.Win32;
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TwentyTwentyTwenty;
+using Xunit;
+
+namespace TwentyTwentyTwenty.Tests
+{
+    // Each test starts the main window as Program.Main does and ends it through File > Exit.
+    public class TttFormTests : IDisposable
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        readonly TttForm form = new TttForm();
+
+        public TttFormTests()
+        {
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            if (!form.IsDisposed)
+            {
+                Call("exitToolStripMenuItem_Click", null, EventArgs.Empty);
+            }
+        }
+
+        object Call(string method, params object[] args)
+        {
+            return typeof(TttForm).GetMethod(method, Private).Invoke(form, args);
+        }
+
+        object Field(string name)
+        {
+            return typeof(TttForm).GetField(name, Private).GetValue(form);
+        }
+
+        // Runs an action that opens modal windows and hands each window it opens to answer, as a
+        // user would, until the action returns.
+        static void WithDialogs(Action action, Action<Form> answer)
+        {
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!before.Contains(f)) answer(f);
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Dispose(); }
+        }
+
+        // The text of Mono's message box, which draws it rather than holding it in a control.
+        static string MessageText(Form box)
+        {
+            return box.GetType().GetField("msgbox_text", Private)?.GetValue(box) as string;
+        }
+
+        PopupWindow Tick()
+        {
+            Call("mTimer_Tick", null, EventArgs.Empty);
+            return Application.OpenForms.OfType<PopupWindow>().Last();
+        }
+
+        [Fact]
+        public void StartHidesTheWindowToTheTray()
+        {
+            Assert.False(form.Visible);
+            var icon = (NotifyIcon)Field("mNotifyIcon");
+            Assert.True(icon.Visible);
+            Assert.Equal("Click to open 20-20-20 app", icon.BalloonTipText);
+        }
+
+        [Fact]
+        public void TrayClickShowsTheWindow()
+        {
+            Call("mNotifyIcon_Click", null, EventArgs.Empty);
+            Assert.True(form.Visible);
+        }
+
+        [Fact]
+        public void CloseHidesToTheTrayAndExitEndsTheWindow()
+        {
+            Call("mNotifyIcon_Click", null, EventArgs.Empty);
+            form.Close();
+            Assert.False(form.Visible);
+            Assert.False(form.IsDisposed);
+            Assert.True(((NotifyIcon)Field("mNotifyIcon")).Visible);
+            Call("exitToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void AboutShowsTheVersion()
+        {
+            string text = null;
+            WithDialogs(() => Call("aboutToolStripMenuItem_Click", null, EventArgs.Empty), box =>
+            {
+                text = string.Join("\n", box.Controls.Cast<Control>().Select(c => c.Text));
+                box.Close();
+            });
+            Assert.Contains("Version 1.2", text);
+        }
+
+        [Fact]
+        public void ReminderShowsAPopupAndClosingItStartsTheTimerAgain()
+        {
+            PopupWindow popup = Tick();
+            Assert.Equal("Look at an object 20-feet away for 20 seconds.", popup.label1.Text);
+            Assert.True(popup.Visible && popup.TopMost);
+            Assert.False(TttForm.mTimer.Enabled);
+            popup.Close();
+            Assert.True(TttForm.mTimer.Enabled);
+        }
+
+        [Fact]
+        public void SuspendStopsTheTimerAndResumeStartsIt()
+        {
+            Call("SystemEvents_PowerModeChanged", null, new PowerModeChangedEventArgs(PowerModes.Suspend));
+            Assert.False(TttForm.mTimer.Enabled);
+            Call("SystemEvents_PowerModeChanged", null, new PowerModeChangedEventArgs(PowerModes.Resume));
+            Assert.True(TttForm.mTimer.Enabled);
+        }
+
+        [Fact]
+        public void SecondStartShowsAnErrorAndNoWindow()
+        {
+            using (var held = new ManualResetEvent(false))
+            using (var release = new ManualResetEvent(false))
+            {
+                var holder = new Thread(() =>
+                {
+                    using (var mutex = new Mutex(true, "TTT"))
+                    {
+                        held.Set();
+                        release.WaitOne();
+                    }
+                });
+                holder.Start();
+                held.WaitOne();
+                var shown = new System.Collections.Generic.List<string>();
+                MethodInfo main = typeof(TttForm).Assembly.GetType("TwentyTwentyTwenty.Program").GetMethod("Main", Private);
+                WithDialogs(() => main.Invoke(null, null), window =>
+                {
+                    if (window is TttForm second)
+                    {
+                        shown.Add("TttForm");
+                        typeof(TttForm).GetMethod("exitToolStripMenuItem_Click", Private).Invoke(second, new object[] { null, EventArgs.Empty });
+                    }
+                    else if (MessageText(window) != null)
+                    {
+                        shown.Add(MessageText(window));
+                        window.Close();
+                    }
+                });
+                release.Set();
+                holder.Join();
+                Assert.Equal(new[] { "Instance Already Running!" }, shown);
+            }
+        }
+    }
+}
