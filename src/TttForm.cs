@@ -83,6 +83,8 @@ namespace TwentyTwentyTwenty
             // Showing the form removes the tray icon, and ShowNotificationIcon makes a fresh one
             // when the form hides again.
             mNotifyIcon.Dispose();
+            mailToolStripMenuItem.Visible = true;
+            templateToolStripMenuItem.Visible = true;
             this.Visible = true;
         }
 
@@ -179,13 +181,12 @@ namespace TwentyTwentyTwenty
         private void mTimer_Tick(object sender, EventArgs e)
         {
             // Each tick counts one reminder: counts 1 and 2 get mMsg2, count 3 gets mMsg1 and
-            // resets to 1, then the increment makes it 2, so later cycles show mMsg1 every second
-            // tick, not every third.
+            // resets to 0, then the increment makes it 1, so every third tick shows mMsg1.
             PopupWindow mObj1 = new PopupWindow();
             if (mCountPopup % 3 == 0)
             {
                 mObj1.label1.Text = mMsg1;
-                mCountPopup = 1;
+                mCountPopup = 0;
             }
             else
             {
@@ -220,16 +221,14 @@ namespace TwentyTwentyTwenty
 
         private void SystemEvents_SessionSwitch(object sender, SessionSwitchEventArgs e)
         {
-            // A session switch flips the timer rather than reading the switch reason, so a lock
-            // stops it and the next switch restarts it; if it was already stopped by a popup, a
-            // lock starts it instead.
-            if (mTimer.Enabled)
+            switch (e.Reason)
             {
-                mTimer.Stop();
-            }
-            else
-            {
-                mTimer.Start();
+                case SessionSwitchReason.SessionUnlock:
+                    mTimer.Start();
+                    break;
+                case SessionSwitchReason.SessionLock:
+                    mTimer.Stop();
+                    break;
             }
         }
 
@@ -323,8 +322,8 @@ namespace TwentyTwentyTwenty
         private void mBtnTemplate1_Click(object sender, EventArgs e)
         {
             // Empty boxes are accepted, so a blank reminder text can be set.
-            mMsg1 = mTxt1.Text;
-            mMsg2 = mTxt2.Text;
+            mMsg2 = mTxt1.Text;
+            mMsg1 = mTxt2.Text;
             mFrmTemplate.Close();
         }
 

@@ -61,10 +61,29 @@ namespace TwentyTwentyTwenty.Tests
             return box.GetType().GetField("msgbox_text", Private)?.GetValue(box) as string;
         }
 
+        const string Msg20 = "Look at an object 20-feet away for 20 seconds.";
+        const string Msg60 = "Walk 20 feet away and stretchout a bit.";
+
         PopupWindow Tick()
         {
             Call("mTimer_Tick", null, EventArgs.Empty);
             return Application.OpenForms.OfType<PopupWindow>().Last();
+        }
+
+        // The texts of the next reminders, each popup closed as a user would.
+        string[] Reminders(int count)
+        {
+            return Enumerable.Range(0, count).Select(i =>
+            {
+                PopupWindow popup = Tick();
+                popup.Close();
+                return popup.label1.Text;
+            }).ToArray();
+        }
+
+        void Session(SessionSwitchReason reason)
+        {
+            Call("SystemEvents_SessionSwitch", null, new SessionSwitchEventArgs(reason));
         }
 
         [Fact]
@@ -81,6 +100,10 @@ namespace TwentyTwentyTwenty.Tests
         {
             Call("mNotifyIcon_Click", null, EventArgs.Empty);
             Assert.True(form.Visible);
+            var file = (ToolStripMenuItem)Field("fileToolStripMenuItem");
+            file.ShowDropDown();
+            Assert.Equal(new[] { "&Mail", "&Template", "E&xit" },
+                file.DropDownItems.Cast<ToolStripItem>().Where(item => item.Visible).Select(item => item.Text));
         }
 
         [Fact]
@@ -111,10 +134,45 @@ namespace TwentyTwentyTwenty.Tests
         public void ReminderShowsAPopupAndClosingItStartsTheTimerAgain()
         {
             PopupWindow popup = Tick();
-            Assert.Equal("Look at an object 20-feet away for 20 seconds.", popup.label1.Text);
+            Assert.Equal(Msg20, popup.label1.Text);
             Assert.True(popup.Visible && popup.TopMost);
             Assert.False(TttForm.mTimer.Enabled);
             popup.Close();
+            Assert.True(TttForm.mTimer.Enabled);
+        }
+
+        [Fact]
+        public void EveryThirdReminderIsTheHourlyOne()
+        {
+            Assert.Equal(new[] { Msg20, Msg20, Msg60, Msg20, Msg20, Msg60 }, Reminders(6));
+        }
+
+        [Fact]
+        public void TemplateChangeSetsEachIntervalsTextAndDefaultRestoresThem()
+        {
+            WithDialogs(() => Call("changeToolStripMenuItem1_Click", null, EventArgs.Empty), dialog =>
+            {
+                TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
+                boxes[0].Text = "Every twenty";
+                boxes[1].Text = "Every sixty";
+                dialog.Controls.OfType<Button>().Single().PerformClick();
+            });
+            Assert.Equal(new[] { "Every twenty", "Every twenty", "Every sixty" }, Reminders(3));
+            Call("defaultToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { Msg20, Msg20, Msg60 }, Reminders(3));
+        }
+
+        [Fact]
+        public void LockStopsTheTimerAndUnlockStartsIt()
+        {
+            Session(SessionSwitchReason.SessionLock);
+            Assert.False(TttForm.mTimer.Enabled);
+            Session(SessionSwitchReason.SessionUnlock);
+            Assert.True(TttForm.mTimer.Enabled);
+            Tick();
+            Session(SessionSwitchReason.SessionLock);
+            Assert.False(TttForm.mTimer.Enabled);
+            Session(SessionSwitchReason.SessionUnlock);
             Assert.True(TttForm.mTimer.Enabled);
         }
 
