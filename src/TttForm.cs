@@ -61,8 +61,7 @@ namespace TwentyTwentyTwenty
                 TimesUserNotified =0,
                 AllAppStartTime = new List<DateTime>()
             };
-            // Serialising here only sets the in-memory setting; nothing shown calls Save, so the
-            // value is not written to the user settings file by this code.
+            // UpdateUsageInfo stores the usage info and saves it to the user settings file.
             UpdateUsageInfo();
             // TodaySettings was set just above, so this reads back the object that was just stored
             // rather than anything from an earlier run.
@@ -76,6 +75,8 @@ namespace TwentyTwentyTwenty
             // single string.
             string temp = JsonConvert.SerializeObject(todayUsageInfo);
             TwentyTwentyTwenty.Properties.Settings.Default.TodaySettings = temp;
+            TwentyTwentyTwenty.Properties.Settings.Default.Save();
+            msgLbl.Text = "Times screen turned off: " + todayUsageInfo.TimesScreenTurnedOff;
         }
 
         void ShowForm()
@@ -194,6 +195,8 @@ namespace TwentyTwentyTwenty
             }
             mObj1.Show();
             mCountPopup = mCountPopup + 1;
+            todayUsageInfo.TimesUserNotified++;
+            UpdateUsageInfo();
             // The timer stops while the popup is up; closing the popup starts it again, so the next
             // reminder comes 20 minutes later.
             mTimer.Stop();
@@ -215,6 +218,8 @@ namespace TwentyTwentyTwenty
                     break;
                 case PowerModes.Suspend:
                     mTimer.Stop();
+                    todayUsageInfo.TimesScreenTurnedOff++;
+                    UpdateUsageInfo();
                     break;
             }
         }
@@ -228,6 +233,8 @@ namespace TwentyTwentyTwenty
                     break;
                 case SessionSwitchReason.SessionLock:
                     mTimer.Stop();
+                    todayUsageInfo.TimesScreenTurnedOff++;
+                    UpdateUsageInfo();
                     break;
             }
         }
@@ -341,6 +348,16 @@ namespace TwentyTwentyTwenty
             {
                 try
                 {
+                    // The SMTP host, port and sender address come from system.net/mailSettings in
+                    // App.config.
+                    MailMessage mail = new MailMessage();
+                    mail.To.Add(mUserMailID);
+                    mail.Subject = "20-20-20";
+                    mail.Body = TwentyTwentyTwenty.Properties.Settings.Default.TodaySettings;
+                    using (SmtpClient client = new SmtpClient())
+                    {
+                        client.Send(mail);
+                    }
                 }
                 catch (Exception)
                 {

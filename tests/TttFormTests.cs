@@ -1,10 +1,12 @@
 using Microsoft.Win32;
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using TwentyTwentyTwenty;
 using Xunit;
 
 namespace TwentyTwentyTwenty.Tests
@@ -174,6 +176,69 @@ namespace TwentyTwentyTwenty.Tests
             Assert.False(TttForm.mTimer.Enabled);
             Session(SessionSwitchReason.SessionUnlock);
             Assert.True(TttForm.mTimer.Enabled);
+        }
+
+        // One reminder and one lock, then the usage info as the program stored it.
+        string CountOneOfEach()
+        {
+            Tick().Close();
+            Session(SessionSwitchReason.SessionLock);
+            return Properties.Settings.Default.TodaySettings;
+        }
+
+        [Fact]
+        public void RemindersAndLocksAreCountedShownAndSaved()
+        {
+            CountOneOfEach();
+            Assert.Equal("Times screen turned off: 1", ((Label)Field("msgLbl")).Text);
+            Properties.Settings.Default.Reload();
+            string saved = Properties.Settings.Default.TodaySettings;
+            Assert.Contains("\"TimesScreenTurnedOff\":1", saved);
+            Assert.Contains("\"TimesUserNotified\":1", saved);
+        }
+
+        // File > Mail with mailID typed into its input box; returns what message boxes said.
+        string[] Mail(string mailID)
+        {
+            var said = new System.Collections.Generic.List<string>();
+            WithDialogs(() => Call("mailToolStripMenuItem_Click", null, EventArgs.Empty), window =>
+            {
+                if (window.Text == "Mail")
+                {
+                    window.Controls.OfType<TextBox>().Single().Text = mailID;
+                    window.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                }
+                else if (MessageText(window) != null)
+                {
+                    said.Add(MessageText(window));
+                    window.Close();
+                }
+            });
+            return said.ToArray();
+        }
+
+        [Fact]
+        public void MailSendsTheCountsToTheEnteredAddressOnly()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var start = new ProcessStartInfo("/usr/bin/python3",
+                "-m aiosmtpd -n -l localhost:25 -c aiosmtpd.handlers.Mailbox " + folder) { UseShellExecute = false };
+            using (Process smtp = Process.Start(start))
+            {
+                for (int i = 0; ; i++)
+                {
+                    try { new TcpClient("localhost", 25).Close(); break; }
+                    catch (SocketException) when (i < 100) { Thread.Sleep(100); }
+                }
+                string usage = CountOneOfEach();
+                Assert.Equal(new[] { "Mail sending failed!" }, Mail("no address"));
+                Assert.Empty(Mail("user@example.com"));
+                smtp.Kill();
+                string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "new")).Single());
+                Assert.Contains("To: user@example.com", mail);
+                Assert.Contains(usage, mail);
+            }
+            Directory.Delete(folder, true);
         }
 
         [Fact]
