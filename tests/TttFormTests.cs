@@ -223,7 +223,8 @@ namespace TwentyTwentyTwenty.Tests
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             var start = new ProcessStartInfo("/usr/bin/python3",
                 "-m aiosmtpd -n -l localhost:25 -c aiosmtpd.handlers.Mailbox " + folder) { UseShellExecute = false };
-            using (Process smtp = Process.Start(start))
+            Process smtp = Process.Start(start);
+            try
             {
                 for (int i = 0; ; i++)
                 {
@@ -233,10 +234,13 @@ namespace TwentyTwentyTwenty.Tests
                 string usage = CountOneOfEach();
                 Assert.Equal(new[] { "Mail sending failed!" }, Mail("no address"));
                 Assert.Empty(Mail("user@example.com"));
-                smtp.Kill();
                 string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "new")).Single());
                 Assert.Contains("To: user@example.com", mail);
                 Assert.Contains(usage, mail);
+            }
+            finally
+            {
+                smtp.Kill();
             }
             Directory.Delete(folder, true);
         }
