@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 namespace TwentyTwentyTwenty
 {
     partial class PopupWindow

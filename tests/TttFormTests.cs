@@ -40,21 +40,29 @@ namespace TwentyTwentyTwenty.Tests
             return typeof(TttForm).GetField(name, Private).GetValue(form);
         }
 
-        // Runs an action that opens modal windows and hands each window it opens to answer, as a
-        // user would, until the action returns.
-        static void WithDialogs(Action action, Action<Form> answer)
+        // Runs an action that opens modal windows until it returns, as a user would: closes each
+        // message box it opens and returns their texts, and hands each other window to answer.
+        static string[] WithDialogs(Action action, Action<Form> answer)
         {
             Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+            var said = new System.Collections.Generic.List<string>();
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToArray())
                 {
-                    if (!before.Contains(f)) answer(f);
+                    if (MessageText(f) == null)
+                    {
+                        answer(f);
+                        continue;
+                    }
+                    said.Add(MessageText(f));
+                    f.Close();
                 }
             };
             timer.Start();
             try { action(); } finally { timer.Dispose(); }
+            return said.ToArray();
         }
 
         // The text of Mono's message box, which draws it rather than holding it in a control.
@@ -200,21 +208,14 @@ namespace TwentyTwentyTwenty.Tests
         // File > Mail with mailID typed into its input box; returns what message boxes said.
         string[] Mail(string mailID)
         {
-            var said = new System.Collections.Generic.List<string>();
-            WithDialogs(() => Call("mailToolStripMenuItem_Click", null, EventArgs.Empty), window =>
+            return WithDialogs(() => Call("mailToolStripMenuItem_Click", null, EventArgs.Empty), window =>
             {
                 if (window.Text == "Mail")
                 {
                     window.Controls.OfType<TextBox>().Single().Text = mailID;
                     window.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
                 }
-                else if (MessageText(window) != null)
-                {
-                    said.Add(MessageText(window));
-                    window.Close();
-                }
             });
-            return said.ToArray();
         }
 
         [Fact]
@@ -270,24 +271,20 @@ namespace TwentyTwentyTwenty.Tests
                 });
                 holder.Start();
                 held.WaitOne();
-                var shown = new System.Collections.Generic.List<string>();
+                bool opened = false;
                 MethodInfo main = typeof(TttForm).Assembly.GetType("TwentyTwentyTwenty.Program").GetMethod("Main", Private);
-                WithDialogs(() => main.Invoke(null, null), window =>
+                string[] said = WithDialogs(() => main.Invoke(null, null), window =>
                 {
                     if (window is TttForm second)
                     {
-                        shown.Add("TttForm");
+                        opened = true;
                         typeof(TttForm).GetMethod("exitToolStripMenuItem_Click", Private).Invoke(second, new object[] { null, EventArgs.Empty });
-                    }
-                    else if (MessageText(window) != null)
-                    {
-                        shown.Add(MessageText(window));
-                        window.Close();
                     }
                 });
                 release.Set();
                 holder.Join();
-                Assert.Equal(new[] { "Instance Already Running!" }, shown);
+                Assert.Equal(new[] { "Instance Already Running!" }, said);
+                Assert.False(opened);
             }
         }
     }
