@@ -158,7 +158,11 @@ namespace TwentyTwentyTwenty
 
         private void mLblAboutBoxContent1_SizeChanged(object sender, EventArgs e)
         {
-            var size = mLblAboutBoxContent1.CreateGraphics().MeasureString(mLblAboutBoxContent1.Text, mLblAboutBoxContent1.Font);
+            SizeF size;
+            using (Graphics graphics = mLblAboutBoxContent1.CreateGraphics())
+            {
+                size = graphics.MeasureString(mLblAboutBoxContent1.Text, mLblAboutBoxContent1.Font);
+            }
             // Centres the label horizontally, 10 px from the top: on a client width of 284 with
             // text 200 wide, X = 142 - 100 = 42.
             mLblAboutBoxContent1.Location = new Point(mFrmAboutBox.ClientSize.Width / 2 - (int)size.Width / 2, 10);
@@ -251,6 +255,7 @@ namespace TwentyTwentyTwenty
             {
                 mNotifyIcon.Dispose();
                 Microsoft.Win32.SystemEvents.PowerModeChanged -= SystemEvents_PowerModeChanged;
+                Microsoft.Win32.SystemEvents.SessionSwitch -= SystemEvents_SessionSwitch;
             }
             else
             {
