@@ -16,8 +16,8 @@ namespace TwentyTwentyTwenty
         int mCountPopup = 1;
         bool IsClosable;
         public static System.Windows.Forms.Timer mTimer;
-        string mMsg1 = "Walk 20 feet away and stretchout a bit.";
-        string mMsg2 = "Look at an object 20-feet away for 20 seconds.";
+        string mMsgEvery60Min = "Walk 20 feet away and stretchout a bit.";
+        string mMsgEvery20Min = "Look at an object 20-feet away for 20 seconds.";
         string mUserMailID = string.Empty;
 
         private NotifyIcon mNotifyIcon;
@@ -26,11 +26,11 @@ namespace TwentyTwentyTwenty
         private Label mLblAboutBoxContent2;
 
         private Form mFrmTemplate;
-        private Label mLblTemplateContent1;
-        private Label mLblTemplateContent2;
-        private TextBox mTxt1;
-        private TextBox mTxt2;
-        private Button mBtnTemplate1;
+        private Label mLblTemplateEvery20Min;
+        private Label mLblTemplateEvery60Min;
+        private TextBox mTxtEvery20Min;
+        private TextBox mTxtEvery60Min;
+        private Button mBtnTemplateSet;
         private SystemInformation systemInfo;
         private Process processInfo;
         private AppUsageInfo todayUsageInfo;
@@ -185,17 +185,18 @@ namespace TwentyTwentyTwenty
 
         private void mTimer_Tick(object sender, EventArgs e)
         {
-            // Each tick counts one reminder: counts 1 and 2 get mMsg2, count 3 gets mMsg1 and
-            // resets to 0, then the increment makes it 1, so every third tick shows mMsg1.
+            // Each tick counts one reminder: counts 1 and 2 get mMsgEvery20Min, count 3 gets
+            // mMsgEvery60Min and resets to 0, then the increment makes it 1, so every third tick
+            // shows mMsgEvery60Min.
             PopupWindow mObj1 = new PopupWindow();
             if (mCountPopup % 3 == 0)
             {
-                mObj1.label1.Text = mMsg1;
+                mObj1.label1.Text = mMsgEvery60Min;
                 mCountPopup = 0;
             }
             else
             {
-                mObj1.label1.Text = mMsg2;
+                mObj1.label1.Text = mMsgEvery20Min;
             }
             mObj1.Show();
             mCountPopup = mCountPopup + 1;
@@ -286,63 +287,63 @@ namespace TwentyTwentyTwenty
                 TopMost = true
             };
 
-            mLblTemplateContent1 = new Label()
+            mLblTemplateEvery20Min = new Label()
             {
                 AutoSize = true,
                 Location = new Point(50, 50),                
                 Text = "Message for every 20 minutes: ",
                 Margin = new Padding(10),
             };
-            mFrmTemplate.Controls.Add(mLblTemplateContent1);
-            mTxt1 = new TextBox()
+            mFrmTemplate.Controls.Add(mLblTemplateEvery20Min);
+            mTxtEvery20Min = new TextBox()
             {
                 MaxLength = 20,
                 Size = new Size(100, 20),
-                Location= new Point(mLblTemplateContent1.Location.X, mLblTemplateContent1.Location.Y + mLblTemplateContent1.Height)
+                Location= new Point(mLblTemplateEvery20Min.Location.X, mLblTemplateEvery20Min.Location.Y + mLblTemplateEvery20Min.Height)
             };
-            mFrmTemplate.Controls.Add(mTxt1);
+            mFrmTemplate.Controls.Add(mTxtEvery20Min);
 
-            mLblTemplateContent2 = new Label()
+            mLblTemplateEvery60Min = new Label()
             {
                 AutoSize = true,
-                Location = new Point(mTxt1.Location.X, mTxt1.Location.Y+ mTxt1.Height),
+                Location = new Point(mTxtEvery20Min.Location.X, mTxtEvery20Min.Location.Y+ mTxtEvery20Min.Height),
                 Text = "Message for every 60 minutes: ",
                 Margin = new Padding(10),
             };
-            mFrmTemplate.Controls.Add(mLblTemplateContent2);
-            mTxt2 = new TextBox()
+            mFrmTemplate.Controls.Add(mLblTemplateEvery60Min);
+            mTxtEvery60Min = new TextBox()
             {
                 MaxLength = 20,
                 Size = new Size(100, 20),
-                Location = new Point(mLblTemplateContent2.Location.X, mLblTemplateContent2.Location.Y + mLblTemplateContent2.Height)
+                Location = new Point(mLblTemplateEvery60Min.Location.X, mLblTemplateEvery60Min.Location.Y + mLblTemplateEvery60Min.Height)
             };
-            mFrmTemplate.Controls.Add(mTxt2);
+            mFrmTemplate.Controls.Add(mTxtEvery60Min);
 
-            mBtnTemplate1 = new Button()
+            mBtnTemplateSet = new Button()
             {
                 Size = new Size(100, 20),
-                Location = new Point(mTxt2.Location.X, mTxt2.Location.Y + mTxt2.Height),
+                Location = new Point(mTxtEvery60Min.Location.X, mTxtEvery60Min.Location.Y + mTxtEvery60Min.Height),
                 Text = "Set",
                 Margin = new Padding(10),
             };
-            mBtnTemplate1.Click += mBtnTemplate1_Click;
-            mFrmTemplate.Controls.Add(mBtnTemplate1);
+            mBtnTemplateSet.Click += mBtnTemplateSet_Click;
+            mFrmTemplate.Controls.Add(mBtnTemplateSet);
 
             mFrmTemplate.ShowDialog();
         }
 
-        private void mBtnTemplate1_Click(object sender, EventArgs e)
+        private void mBtnTemplateSet_Click(object sender, EventArgs e)
         {
             // Empty boxes are accepted, so a blank reminder text can be set.
-            mMsg2 = mTxt1.Text;
-            mMsg1 = mTxt2.Text;
+            mMsgEvery20Min = mTxtEvery20Min.Text;
+            mMsgEvery60Min = mTxtEvery60Min.Text;
             mFrmTemplate.Close();
         }
 
         private void defaultToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            mMsg1 = "Walk 20 feet away and stretchout a bit.";
-            mMsg2 = "Look at an object 20-feet away for 20 seconds.";
+            mMsgEvery60Min = "Walk 20 feet away and stretchout a bit.";
+            mMsgEvery20Min = "Look at an object 20-feet away for 20 seconds.";
         }
 
         private void mailToolStripMenuItem_Click(object sender, EventArgs e)
