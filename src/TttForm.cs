@@ -188,17 +188,17 @@ namespace TwentyTwentyTwenty
             // Each tick counts one reminder: counts 1 and 2 get mMsgEvery20Min, count 3 gets
             // mMsgEvery60Min and resets to 0, then the increment makes it 1, so every third tick
             // shows mMsgEvery60Min.
-            PopupWindow mObj1 = new PopupWindow();
+            PopupWindow popup = new PopupWindow();
             if (mCountPopup % 3 == 0)
             {
-                mObj1.label1.Text = mMsgEvery60Min;
+                popup.label1.Text = mMsgEvery60Min;
                 mCountPopup = 0;
             }
             else
             {
-                mObj1.label1.Text = mMsgEvery20Min;
+                popup.label1.Text = mMsgEvery20Min;
             }
-            mObj1.Show();
+            popup.Show();
             mCountPopup = mCountPopup + 1;
             todayUsageInfo.TimesUserNotified++;
             UpdateUsageInfo();
