@@ -63,18 +63,13 @@ namespace TwentyTwentyTwenty
             };
             // UpdateUsageInfo stores the usage info and saves it to the user settings file.
             UpdateUsageInfo();
-            // TodaySettings was set just above, so this reads back the object that was just stored
-            // rather than anything from an earlier run.
-            AppUsageInfo temp1= JsonConvert.DeserializeObject<AppUsageInfo>(TwentyTwentyTwenty.Properties.Settings.Default.TodaySettings);
-
         }
 
         private void UpdateUsageInfo()
         {            
             // The whole AppUsageInfo is stored as one JSON string because the setting holds a
             // single string.
-            string temp = JsonConvert.SerializeObject(todayUsageInfo);
-            TwentyTwentyTwenty.Properties.Settings.Default.TodaySettings = temp;
+            TwentyTwentyTwenty.Properties.Settings.Default.TodaySettings = JsonConvert.SerializeObject(todayUsageInfo);
             TwentyTwentyTwenty.Properties.Settings.Default.Save();
             msgLbl.Text = "Times screen turned off: " + todayUsageInfo.TimesScreenTurnedOff;
         }
