@@ -14,8 +14,8 @@ namespace TwentyTwentyTwenty
         {
             // A named mutex allows one running copy per name; a second launch sees it held and
             // only shows the error.
-            string appGuid = "TTT";
-            using (Mutex mutex = new Mutex(false, appGuid))
+            string mutexName = "TTT";
+            using (Mutex mutex = new Mutex(false, mutexName))
             {
                 // A zero timeout tests the mutex without waiting.
                 if (!mutex.WaitOne(0, false))
